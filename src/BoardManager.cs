@@ -1,11 +1,117 @@
 using System;
+using System.Collections.Generic;
 using Random = UnityEngine.Random;
 using UnityEngine.UI;
 using UnityEngine;
+using Object = UnityEngine.Object;
 using UnityEngine.Advertisements;
 
 public partial class BoardManager : MonoBehaviour
 {
+    // The play area is 14 by 14 cells, 0 to 13 on both axes.
+    public int columns = 14;
+    public int rows = 14;
+    // One outer wall style per level band; level 30 reads index 10, so 11 styles are needed.
+    public GameObject[] outerWallTiles;
+    public GameObject[] backgroundTiles;
+    public GameObject player;
+    public GameObject exit;
+    public GameObject gem;
+    public GameObject ladderBag;
+    public GameObject teleporter;
+    public GameObject innerBlock;
+    public GameObject floorTile;
+    public GameObject cloud;
+    public GameObject movableBlock;
+    public GameObject spike;
+    public GameObject greenFire;
+    public GameObject jellyfish;
+    public GameObject worm;
+    public GameObject log;
+    public GameObject bird;
+    public GameObject crab;
+
+    private Transform boardHolder;
+    private List<Vector3> gridPositions = new List<Vector3>();
+
+	public void SetupScene (int level) {
+		// Destroy is deferred to frame end, so the old board still exists while the new one is
+		// built.
+		if(GameObject.Find("Board") != null) {
+		Object.Destroy(GameObject.Find("Board"));
+		// The exit and player are cleared only when a board already exists.
+		Object.Destroy(GameObject.FindGameObjectWithTag("Exit"));
+		Object.Destroy(GameObject.FindGameObjectWithTag("Player"));
+	}
+		BoardSetup (level);
+		InitialiseList ();
+		LevelSetup (level);
+	}
+
+    /// <summary>
+    /// Fills the list of free cells with every cell of the play area.
+    /// </summary>
+    private void InitialiseList()
+    {
+        gridPositions.Clear();
+        for (int x = 0; x < columns; x++)
+        {
+            for (int y = 0; y < rows; y++)
+            {
+                gridPositions.Add(new Vector3(x, y, 0f));
+            }
+        }
+    }
+
+    /// <summary>
+    /// Takes a free cell at random, on the bottom row or above it, so that no cell is used twice.
+    /// </summary>
+    private Vector3 RandomPosition(bool bottomRow)
+    {
+        List<Vector3> cells = gridPositions.FindAll(cell => (cell.y == 0f) == bottomRow);
+        Vector3 randomPosition = cells[Random.Range(0, cells.Count)];
+        gridPositions.Remove(randomPosition);
+        return randomPosition;
+    }
+
+    /// <summary>
+    /// Places between minimum and maximum copies of the tile on free cells under the board.
+    /// </summary>
+    private void LayoutObjectAtRandom(GameObject tile, int minimum, int maximum, bool bottomRow)
+    {
+        int objectCount = Random.Range(minimum, maximum + 1);
+        for (int i = 0; i < objectCount; i++)
+        {
+            GameObject instance = Instantiate(tile, RandomPosition(bottomRow), Quaternion.identity);
+            instance.transform.SetParent(boardHolder);
+        }
+    }
+
+    /// <summary>
+    /// Places the player, the exit and the ladder bags on the bottom row, one bag for each gem,
+    /// and above it the gems and the level's objects and creatures, more of them as the level
+    /// grows. Teleporter pads pair by their order, so each pair is placed one after the other.
+    /// </summary>
+    private void LevelSetup(int level)
+    {
+        Instantiate(player, RandomPosition(true), Quaternion.identity);
+        Instantiate(exit, RandomPosition(true), Quaternion.identity);
+        int gemCount = Random.Range(1, 4);
+        LayoutObjectAtRandom(ladderBag, gemCount, gemCount, true);
+        LayoutObjectAtRandom(gem, gemCount, gemCount, false);
+        LayoutObjectAtRandom(innerBlock, 2 + level / 3, 4 + level / 3, false);
+        LayoutObjectAtRandom(floorTile, level / 4, level / 3, false);
+        LayoutObjectAtRandom(cloud, level / 4, level / 3, false);
+        LayoutObjectAtRandom(movableBlock, level / 5, level / 4, false);
+        LayoutObjectAtRandom(spike, level / 5, level / 4, false);
+        int pairs = level / 6;
+        LayoutObjectAtRandom(teleporter, 2 * pairs, 2 * pairs, false);
+        GameObject[] creatures = { greenFire, jellyfish, worm, log, bird, crab };
+        for (int i = 0; i < level / 3; i++)
+        {
+            LayoutObjectAtRandom(creatures[Random.Range(0, creatures.Length)], 1, 1, false);
+        }
+    }
 
     /// <summary>
     /// Builds the fixed frame around a 14 by 14 play area whose cells run from 0 to 13 on both
@@ -153,8 +259,8 @@ public partial class BoardManager : MonoBehaviour
 
         }
 
-        // This branch matches only levels 7 and 9 exactly, not a range like the other branches.
-        if (level == 7 || level == 9)
+        // Levels 7 to 9 use style 2.
+        if (level >= 7 && level <= 9)
         {
             Vector3[] positions = {
                 new Vector3 (-1, -1, 0f),

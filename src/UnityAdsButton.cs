@@ -11,6 +11,8 @@ public class UnityAdsButton : MonoBehaviour
     private Button _button;
     [SerializeField] string iosGameId;
     [SerializeField] string androidGameId;
+    // The address pinged to tell whether the internet can be reached.
+    [SerializeField] string pingAddress = "8.8.8.8";
 
     public string zoneId;
     private bool internetAvailable;  
@@ -98,7 +100,7 @@ public class UnityAdsButton : MonoBehaviour
     IEnumerator CheckConnectionToMasterServer()
     {
 
-        Ping pingMasterServer = new Ping("8.8.8.8");
+        Ping pingMasterServer = new Ping(pingAddress);
 
         float startTime = Time.time;
 
