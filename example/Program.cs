@@ -20,15 +20,14 @@ static class Program
 		int level = 1, seed = 0, width = 1080, height = 1920;
 		for (int i = 0; i + 1 < args.Length; i += 2)
 		{
-			string[] size = args[i + 1].Split('x');
 			if (args[i] == "--level")
 				level = int.Parse(args[i + 1]);
 			else if (args[i] == "--seed")
 				seed = int.Parse(args[i + 1]);
 			else if (args[i] == "--screen")
 			{
-				width = int.Parse(size[0]);
-				height = int.Parse(size[1]);
+				width = int.Parse(args[i + 1].Split('x')[0]);
+				height = int.Parse(args[i + 1].Split('x')[1]);
 			}
 		}
 		GameHost host = GameHost.Start(level, seed, width, height);

@@ -8,9 +8,6 @@ using UnityEngine.Advertisements;
 
 public partial class BoardManager : MonoBehaviour
 {
-    // The play area is 14 by 14 cells, 0 to 13 on both axes.
-    public int columns = 14;
-    public int rows = 14;
     // One outer wall style per level band; level 30 reads index 10, so 11 styles are needed.
     public GameObject[] outerWallTiles;
     public GameObject[] backgroundTiles;
@@ -49,14 +46,15 @@ public partial class BoardManager : MonoBehaviour
 	}
 
     /// <summary>
-    /// Fills the list of free cells with every cell of the play area.
+    /// Fills the list of free cells with every cell of the 14 by 14 play area, 0 to 13 on both
+    /// axes.
     /// </summary>
     private void InitialiseList()
     {
         gridPositions.Clear();
-        for (int x = 0; x < columns; x++)
+        for (int x = 0; x < 14; x++)
         {
-            for (int y = 0; y < rows; y++)
+            for (int y = 0; y < 14; y++)
             {
                 gridPositions.Add(new Vector3(x, y, 0f));
             }

@@ -24,6 +24,7 @@ public class GameManager : MonoBehaviour {
 	public int savedLives;
 
 	private BoardManager boardScript;
+	private bool dying;
 
 	void Awake () {
 		// Only one GameManager may exist; it lasts across scene loads.
@@ -55,6 +56,7 @@ public class GameManager : MonoBehaviour {
 	/// Starts the level with the player's turn and the GUI showing lives, points and no ladders.
 	/// </summary>
 	void InitGame () {
+		dying = false;
 		playersTurn = true;
 		GUIManager.Instance.SetLivesCount(playerLives);
 		GUIManager.Instance.SetPointsCount(playerPoints.ToString());
@@ -96,9 +98,13 @@ public class GameManager : MonoBehaviour {
 
 	/// <summary>
 	/// Costs a life. With lives left the level is set up again after a short delay; with none the
-	/// ad screen offers more.
+	/// ad screen offers more. The player's triggers may report one death more than once in a
+	/// frame, so it counts once until the level is set up again.
 	/// </summary>
 	public void GameOver () {
+		if (dying)
+			return;
+		dying = true;
 		playerLives--;
 		GUIManager.Instance.SetLivesCount(playerLives);
 		if (playerLives > 0) {

@@ -337,13 +337,13 @@ namespace UnityEngine
 					Send(behaviour, name, arg);
 		}
 
-		/// <summary>Copies the object's hierarchy into the scene and wakes it.</summary>
-		internal static Object Clone(Object original)
+		/// <summary>Copies the object's hierarchy into the scene, places it and wakes it.</summary>
+		internal static Object Clone(Object original, Vector3? position)
 		{
 			GameObject source = original as GameObject ?? ((Component)original).gameObject;
 			Dictionary<Object, Object> map = new Dictionary<Object, Object>();
 			GameObject copy = Copy(source, null, source.name + "(Clone)", map);
-			copy.transform.position = source.transform.position;
+			copy.transform.position = position ?? source.transform.position;
 			foreach (Object made in map.Values)
 				if (made is Component component)
 					Remap(component, map);

@@ -41,14 +41,12 @@ namespace UnityEngine
 		/// <summary>Clones the object, its children and its components' fields into the scene.</summary>
 		public static T Instantiate<T>(T original) where T : Object
 		{
-			return (T)Engine.Clone(original);
+			return (T)Engine.Clone(original, null);
 		}
 
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
 		{
-			T copy = (T)Engine.Clone(original);
-			(copy as GameObject ?? ((Component)(Object)copy).gameObject).transform.position = position;
-			return copy;
+			return (T)Engine.Clone(original, position);
 		}
 
 		/// <summary>Destroys the object at the end of the frame, or t seconds of scaled time later.</summary>

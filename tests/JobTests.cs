@@ -164,6 +164,7 @@ public class JobTests
 		Assert.Equal(2, GameManager.instance.level);
 		Assert.Equal("10", Gui.PointsText.text);
 		Assert.Single(Engine.SceneObjects.Where(go => go.GetComponent<GameManager>() != null));
+		Assert.Single(Engine.SceneObjects.Where(go => go.GetComponent<SoundManager>() != null));
 		Assert.Single(GameObject.FindGameObjectsWithTag("Player"));
 		Assert.Equal(44, Count("Wall0"));
 	}
@@ -256,15 +257,9 @@ public class JobTests
 		Spawn(Board.innerBlock, 2f, 5f);
 		PlayerObject.transform.position = new Vector3(2f, 6f, 0f);
 		GameObject fire = Spawn(Board.greenFire, 12f, 0f);
-		float right = 0f, left = 14f;
-		for (int i = 0; i < 160; i++)
-		{
-			Frames(1);
-			right = Mathf.Max(right, fire.transform.position.x);
-			left = Mathf.Min(left, fire.transform.position.x);
-		}
-		Assert.InRange(right, 12.8f, 13.1f);
-		Assert.InRange(left, -0.2f, 0.2f);
+		(Vector3 low, Vector3 high) span = Track(160, fire)[0];
+		Assert.InRange(span.high.x, 12.8f, 13.1f);
+		Assert.InRange(span.low.x, -0.2f, 0.2f);
 		Assert.True(fire.transform.position.y > 1f);
 	}
 
@@ -274,19 +269,11 @@ public class JobTests
 		Bare(2f);
 		Spawn(Board.innerBlock, 6f, 3f);
 		Spawn(Board.innerBlock, 9f, 3f);
-		GameObject jelly = Spawn(Board.jellyfish, 6f, 0f);
-		GameObject worm = Spawn(Board.worm, 9f, 0f);
-		float jellyTop = 0f, wormTop = 0f;
-		for (int i = 0; i < 60; i++)
+		foreach ((Vector3 low, Vector3 high) in Track(60, Spawn(Board.jellyfish, 6f, 0f), Spawn(Board.worm, 9f, 0f)))
 		{
-			Frames(1);
-			jellyTop = Mathf.Max(jellyTop, jelly.transform.position.y);
-			wormTop = Mathf.Max(wormTop, worm.transform.position.y);
+			Assert.InRange(high.y, 1.9f, 2.3f);
+			Assert.InRange(low.y, -0.3f, 0.1f);
 		}
-		Assert.InRange(jellyTop, 1.9f, 2.3f);
-		Assert.InRange(wormTop, 1.9f, 2.3f);
-		Assert.InRange(jelly.transform.position.y, -0.3f, 2.3f);
-		Assert.InRange(worm.transform.position.y, -0.3f, 2.3f);
 	}
 
 	[Fact]

@@ -54,6 +54,22 @@ static class Play
 		Input.SetAxis(axis, 0f);
 	}
 
+	/// <summary>Runs the frames and gives each object's lowest and highest position on the way.</summary>
+	public static (Vector3 low, Vector3 high)[] Track(int frames, params GameObject[] watched)
+	{
+		(Vector3 low, Vector3 high)[] spans = watched.Select(go => (go.transform.position, go.transform.position)).ToArray();
+		for (int frame = 0; frame < frames; frame++)
+		{
+			Frames(1);
+			for (int i = 0; i < watched.Length; i++)
+			{
+				Vector3 at = watched[i].transform.position;
+				spans[i] = (new Vector3(Mathf.Min(spans[i].low.x, at.x), Mathf.Min(spans[i].low.y, at.y), 0f), new Vector3(Mathf.Max(spans[i].high.x, at.x), Mathf.Max(spans[i].high.y, at.y), 0f));
+			}
+		}
+		return spans;
+	}
+
 	public static int Count(string prefabName)
 	{
 		return Engine.SceneObjects.Count(go => go.name.Replace("(Clone)", "") == prefabName);
