@@ -12,8 +12,8 @@ public class GameHost
 	/// <summary>Seconds of one frame.</summary>
 	public const float FrameTime = 0.05f;
 
-	public readonly GameObject gameManager;
-	public readonly GameObject soundManager;
+	private readonly GameObject gameManager;
+	private readonly GameObject soundManager;
 	/// <summary>The ad screen's button in the scene last built.</summary>
 	public Button adButton;
 

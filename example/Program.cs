@@ -54,47 +54,45 @@ static class Program
 	/// <summary>Runs one command for its frames; false when the line cannot be read.</summary>
 	private static bool Run(GameHost host, string[] words)
 	{
-		int last = words.Length - 1;
-		if (!(last > 0 && int.TryParse(words[last], out int frames) && frames > 0))
-			frames = 1;
-		bool counted = last == 0 || int.TryParse(words[last], out _);
-		string axis = words[0] == "left" || words[0] == "right" ? "Horizontal" : "Vertical";
-		switch (words[0])
+		string command = words[0];
+		// The count of frames, where given, ends the line: after the command, or after touch's X and Y.
+		int counted = command == "touch" ? 3 : 1;
+		int frames = 1;
+		if (words.Length < counted || words.Length > counted + 1 || (words.Length == counted + 1 && !(int.TryParse(words[counted], out frames) && frames > 0)))
+			return false;
+		switch (command)
 		{
 			case "left": case "right": case "up": case "down":
-				if (last > 1 || !counted)
-					return false;
-				Input.SetAxis(axis, words[0] == "left" || words[0] == "down" ? -1f : 1f);
+				string axis = command == "left" || command == "right" ? "Horizontal" : "Vertical";
+				Input.SetAxis(axis, command == "left" || command == "down" ? -1f : 1f);
 				host.Frames(frames);
 				Input.SetAxis(axis, 0f);
 				return true;
 			case "touch":
-				if (last < 2 || last > 3 || (last == 3 && !counted) || !float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out float x)
+				if (!float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out float x)
 					|| !float.TryParse(words[2], NumberStyles.Float, CultureInfo.InvariantCulture, out float y))
 					return false;
 				Input.SetTouches(new Vector2(x, y));
-				host.Frames(last == 3 ? frames : 1);
+				host.Frames(frames);
 				Input.SetTouches();
 				return true;
 			case "wait":
-				if (last > 1 || !counted)
-					return false;
 				host.Frames(frames);
 				return true;
 			case "ad":
-				if (last > 0)
+				if (words.Length > 1)
 					return false;
 				if (host.adButton.gameObject.activeInHierarchy && host.adButton.interactable)
 					host.adButton.onClick.Invoke();
 				host.Frames(1);
 				return true;
 		}
-		if (Array.IndexOf(Buttons, words[0]) < 0 || last > 1 || !counted)
+		if (Array.IndexOf(Buttons, command) < 0)
 			return false;
 		// Held for its frames, then let go in one more frame, so both edges are seen.
-		Input.SetButton(words[0], true);
+		Input.SetButton(command, true);
 		host.Frames(frames);
-		Input.SetButton(words[0], false);
+		Input.SetButton(command, false);
 		host.Frames(1);
 		return true;
 	}

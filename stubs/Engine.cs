@@ -34,7 +34,7 @@ namespace UnityEngine
 		private static readonly List<Routine> routines = new List<Routine>();
 		private static readonly List<Invocation> invocations = new List<Invocation>();
 		private static readonly List<KeyValuePair<Object, float>> doomed = new List<KeyValuePair<Object, float>>();
-		private static HashSet<(Collider2D, Collider2D)> contacts = new HashSet<(Collider2D, Collider2D)>();
+		private static HashSet<(BoxCollider2D, BoxCollider2D)> contacts = new HashSet<(BoxCollider2D, BoxCollider2D)>();
 		private static readonly Dictionary<(Type, string), MethodInfo> messages = new Dictionary<(Type, string), MethodInfo>();
 		private static int frame;
 		internal static string sceneToLoad;
@@ -304,8 +304,8 @@ namespace UnityEngine
 				foreach (Component component in go.components)
 					if (component is BoxCollider2D box && box.enabled && !box.removed)
 						boxes.Add(box);
-			HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)>();
-			List<(Collider2D, Collider2D)> entered = new List<(Collider2D, Collider2D)>();
+			HashSet<(BoxCollider2D, BoxCollider2D)> touching = new HashSet<(BoxCollider2D, BoxCollider2D)>();
+			List<(BoxCollider2D, BoxCollider2D)> entered = new List<(BoxCollider2D, BoxCollider2D)>();
 			for (int i = 0; i < boxes.Count; i++)
 				for (int j = i + 1; j < boxes.Count; j++)
 				{
@@ -323,7 +323,7 @@ namespace UnityEngine
 						entered.Add((a, b));
 				}
 			contacts = touching;
-			foreach ((Collider2D a, Collider2D b) in entered)
+			foreach ((BoxCollider2D a, BoxCollider2D b) in entered)
 			{
 				SendAll(a.gameObject, "OnTriggerEnter2D", b);
 				SendAll(b.gameObject, "OnTriggerEnter2D", a);

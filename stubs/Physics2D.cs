@@ -9,11 +9,6 @@ namespace UnityEngine
 		public bool isTrigger;
 
 		public Rigidbody2D attachedRigidbody { get { return GetComponent<Rigidbody2D>(); } }
-
-		internal virtual void Bounds(out Vector2 min, out Vector2 max)
-		{
-			min = max = transform.position;
-		}
 	}
 
 	/// <summary>An axis-aligned box: size and offset, scaled by the transform.</summary>
@@ -22,7 +17,7 @@ namespace UnityEngine
 		public Vector2 size = new Vector2(1f, 1f);
 		public Vector2 offset;
 
-		internal override void Bounds(out Vector2 min, out Vector2 max)
+		internal void Bounds(out Vector2 min, out Vector2 max)
 		{
 			Vector3 scale = transform.lossyScale;
 			Vector2 center = (Vector2)transform.position + new Vector2(offset.x * scale.x, offset.y * scale.y);
@@ -51,8 +46,6 @@ namespace UnityEngine
 	{
 		private static readonly Dictionary<string, int> layers = new Dictionary<string, int> { { "Default", 0 } };
 		private int mask;
-
-		public int value { get { return mask; } set { mask = value; } }
 
 		public static implicit operator int(LayerMask layerMask) { return layerMask.mask; }
 
@@ -103,7 +96,7 @@ namespace UnityEngine
 					continue;
 				foreach (Component component in go.components)
 				{
-					if (!(component is Collider2D collider) || !collider.enabled || collider.removed)
+					if (!(component is BoxCollider2D collider) || !collider.enabled || collider.removed)
 						continue;
 					collider.Bounds(out Vector2 min, out Vector2 max);
 					float enter = Enter(origin, dir, point ? 0f : distance, min, max);
