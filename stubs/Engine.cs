@@ -77,7 +77,7 @@ namespace UnityEngine
 			Time.deltaTime = frameTime * Time.timeScale;
 			Time.time += Time.deltaTime;
 			foreach (MonoBehaviour behaviour in Behaviours())
-				if (!behaviour.started)
+				if (!behaviour.started && Runs(behaviour))
 				{
 					behaviour.started = true;
 					Send(behaviour, "Start");
@@ -86,7 +86,7 @@ namespace UnityEngine
 			if (Time.timeScale > 0f)
 			{
 				foreach (MonoBehaviour behaviour in Behaviours())
-					if (behaviour.started)
+					if (behaviour.started && Runs(behaviour))
 						Send(behaviour, "FixedUpdate");
 				foreach (GameObject go in Live())
 				{
@@ -100,7 +100,7 @@ namespace UnityEngine
 				Triggers();
 			}
 			foreach (MonoBehaviour behaviour in Behaviours())
-				if (behaviour.started)
+				if (behaviour.started && Runs(behaviour))
 					Send(behaviour, "Update");
 			RunInvocations();
 			RunRoutines();
@@ -117,14 +117,21 @@ namespace UnityEngine
 					yield return go;
 		}
 
+		/// <summary>The scene's behaviours at the start of a phase, in creation order.</summary>
 		private static List<MonoBehaviour> Behaviours()
 		{
 			List<MonoBehaviour> found = new List<MonoBehaviour>();
 			foreach (GameObject go in Live())
 				foreach (Component component in go.components)
-					if (component is MonoBehaviour behaviour && !behaviour.removed && behaviour.enabled)
+					if (component is MonoBehaviour behaviour)
 						found.Add(behaviour);
 			return found;
+		}
+
+		/// <summary>Whether the behaviour still runs, as another may disable it during a phase.</summary>
+		private static bool Runs(MonoBehaviour behaviour)
+		{
+			return !behaviour.IsDead && behaviour.enabled && behaviour.gameObject.activeInHierarchy;
 		}
 
 		internal static void Enter(GameObject go)
@@ -384,7 +391,10 @@ namespace UnityEngine
 			return go;
 		}
 
-		/// <summary>Points the copy's references into the original hierarchy at their copies.</summary>
+		/// <summary>
+		/// Points the copy's references into the original hierarchy at their copies, and gives it
+		/// its own arrays and lists.
+		/// </summary>
 		private static void Remap(Component component, Dictionary<Object, Object> map)
 		{
 			for (Type t = component.GetType(); t != typeof(Object); t = t.BaseType)
@@ -401,6 +411,13 @@ namespace UnityEngine
 						for (int i = 0; i < copy.Length; i++)
 							if (!ReferenceEquals(copy[i], null) && map.TryGetValue(copy[i], out Object item))
 								copy[i] = item;
+						field.SetValue(component, copy);
+					}
+					else if (value is IList list && !(value is Array))
+					{
+						IList copy = (IList)Activator.CreateInstance(value.GetType());
+						foreach (object item in list)
+							copy.Add(item is Object element && map.TryGetValue(element, out Object elementCopy) ? elementCopy : item);
 						field.SetValue(component, copy);
 					}
 				}
