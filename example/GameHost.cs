@@ -164,6 +164,7 @@ public class GameHost
 		manager.AdScreen = Make("AdScreen", gui, false);
 		GameObject button = Make("AdButton", manager.AdScreen, true);
 		UnityAdsButton ads = button.AddComponent<UnityAdsButton>();
+		// The scene sets the serialized ping address to this machine.
 		typeof(UnityAdsButton).GetField("pingAddress", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(ads, "127.0.0.1");
 		adButton = button.GetComponent<Button>();
 		gui.SetActive(true);

@@ -11,8 +11,8 @@ public class JobTests
 	public void Start_BuildsOneOfEachManager_AndTheLevelOneBoard()
 	{
 		Host = GameHost.Start();
-		Assert.Single(Engine.SceneObjects.Where(go => go.GetComponent<GameManager>() != null));
-		Assert.Single(Engine.SceneObjects.Where(go => go.GetComponent<SoundManager>() != null));
+		Assert.Single(Engine.SceneObjects, go => go.GetComponent<GameManager>() != null);
+		Assert.Single(Engine.SceneObjects, go => go.GetComponent<SoundManager>() != null);
 		Assert.Equal(44, Count("Wall0"));
 		Assert.Equal(16, Count("WallTop"));
 		Assert.All(Engine.SceneObjects.Where(go => go.name.StartsWith("Wall")), go => Assert.Equal("Board", go.transform.parent.name));
@@ -163,8 +163,8 @@ public class JobTests
 		Frames(30);
 		Assert.Equal(2, GameManager.instance.level);
 		Assert.Equal("10", Gui.PointsText.text);
-		Assert.Single(Engine.SceneObjects.Where(go => go.GetComponent<GameManager>() != null));
-		Assert.Single(Engine.SceneObjects.Where(go => go.GetComponent<SoundManager>() != null));
+		Assert.Single(Engine.SceneObjects, go => go.GetComponent<GameManager>() != null);
+		Assert.Single(Engine.SceneObjects, go => go.GetComponent<SoundManager>() != null);
 		Assert.Single(GameObject.FindGameObjectsWithTag("Player"));
 		Assert.Equal(44, Count("Wall0"));
 	}
