@@ -1,7 +1,10 @@
+using System;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
+using Object = UnityEngine.Object;
 using static Play;
 
 /// <summary>One test a job, through the game as the example joins it.</summary>
@@ -21,6 +24,32 @@ public class JobTests
 		Assert.Equal("0", Gui.PointsText.text);
 		Assert.Equal("Ladders 0", Gui.LaddersText.text);
 		Assert.Equal("Lives 3", Gui.LivesText.text);
+	}
+
+	[Fact]
+	public void Example_OnTypedInput_PlaysLevelOneThroughToLevelTwo_AndSkipsAnUnreadableLine()
+	{
+		string[] lines = { "jump", "right 18", "LadderButton", "wait 10", "ArrowUp 54", "left 3", "FireButton", "left 3",
+			"wait 60", "left 48", "LadderButton", "ArrowUp 12", "left 6", "wait 20", "left 6", "right 6",
+			"LadderButton", "wait 12", "ArrowUp 66", "right 6", "wait 60", "right 6", "wait 20", "right 36", "wait 25" };
+		StringWriter output = new StringWriter();
+		TextReader input = Console.In;
+		TextWriter screen = Console.Out;
+		Console.SetIn(new StringReader(string.Join("\n", lines)));
+		Console.SetOut(output);
+		try
+		{
+			typeof(GameHost).Assembly.EntryPoint.Invoke(null, new object[] { new string[0] });
+		}
+		finally
+		{
+			Console.SetIn(input);
+			Console.SetOut(screen);
+		}
+		string[] printed = output.ToString().Split('\n');
+		Assert.Contains("cannot read: jump", printed);
+		Assert.Equal(lines.Length, printed.Count(line => line.StartsWith("Level ")));
+		Assert.StartsWith("Level 2  Points 30  Ladders 0  Lives 3", printed[printed.Length - 2]);
 	}
 
 	[Fact]
