@@ -160,8 +160,11 @@ namespace UnityEngine
 				Wake(child.gameObject);
 		}
 
-		/// <summary>An inactive object leaves its trigger contacts and stops its coroutines.</summary>
-		internal static void Deactivated(GameObject go)
+		/// <summary>
+		/// Inactive objects leave their trigger contacts and stop their coroutines at once, so one
+		/// made active again in the same frame enters again and runs none of the old ones.
+		/// </summary>
+		internal static void Deactivated()
 		{
 			contacts.RemoveWhere(pair => !pair.Item1.gameObject.activeInHierarchy || !pair.Item2.gameObject.activeInHierarchy);
 			routines.RemoveAll(routine => !routine.owner.gameObject.activeInHierarchy);
@@ -282,7 +285,6 @@ namespace UnityEngine
 			objects.Remove(go);
 			if (go.transform.parent != null)
 				go.transform.parent.children.Remove(go.transform);
-			contacts.RemoveWhere(pair => pair.Item1.gameObject == go || pair.Item2.gameObject == go);
 		}
 
 		/// <summary>

@@ -140,7 +140,7 @@ namespace UnityEngine
 			if (value)
 				Engine.Wake(this);
 			else
-				Engine.Deactivated(this);
+				Engine.Deactivated();
 		}
 
 		/// <summary>The first active scene object of that name, in creation order.</summary>
