@@ -43,11 +43,13 @@ public class GameManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Each load of the scene "Main" (the exit was reached) builds the next level.
+	/// Each load of the scene "Main" sets the level up: the next one when the exit was reached,
+	/// the same one again after a failed attempt.
 	/// </summary>
 	void OnSceneLoaded (Scene scene, LoadSceneMode mode) {
 		if (scene.name == "Main") {
-			level++;
+			if (!failed)
+				level++;
 			InitGame();
 		}
 	}
@@ -97,21 +99,28 @@ public class GameManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Costs a life. With lives left the level is set up again after a short delay; with none the
-	/// ad screen offers more. The player's triggers may report one death more than once in a
-	/// frame, so it counts once until the level is set up again.
+	/// Costs a life and marks the attempt failed. With lives left the scene is loaded again after
+	/// a short delay; with none the ad screen offers more. The player's triggers may report one
+	/// death more than once in a frame, so it counts once until the level is set up again.
 	/// </summary>
 	public void GameOver () {
 		if (dying)
 			return;
 		dying = true;
+		failed = true;
 		playerLives--;
 		GUIManager.Instance.SetLivesCount(playerLives);
 		if (playerLives > 0) {
-			Invoke("InitGame", restartLevelDelay);
+			Invoke("Restart", restartLevelDelay);
 		} else {
-			failed = true;
 			GUIManager.Instance.ShowAdScreen(true);
 		}
+	}
+
+	/// <summary>
+	/// Loads the scene "Main" again for another attempt at the level.
+	/// </summary>
+	void Restart () {
+		SceneManager.LoadScene("Main");
 	}
 }

@@ -199,7 +199,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Death_ByACreatureASpikeOrAnExplosion_CostsALife_AndSetsTheLevelUpAgain()
+	public void Death_ByACreatureASpikeOrAnExplosion_CostsALife_AndLoadsTheSameLevelAfresh()
 	{
 		Bare(2f);
 		string[] lives = { "Lives 2", "Lives 1" };
@@ -209,6 +209,7 @@ public class JobTests
 			GameObject player = PlayerObject;
 			player.transform.position = new Vector3(2f, 0f, 0f);
 			GameObject killer = Spawn(killers[i], 3f, 0f);
+			Spawn(player.GetComponent<Player>().LadderPrefab.gameObject, 9f, 0f);
 			Axis("Horizontal", 1f, 6);
 			Assert.True(player == null);
 			Object.Destroy(killer);
@@ -218,6 +219,8 @@ public class JobTests
 			Assert.Equal(0f, PlayerAt.y);
 			Assert.Single(GameObject.FindGameObjectsWithTag("Exit"));
 			Assert.Equal(44, Count("Wall0"));
+			Assert.Equal(0, Count("Ladder"));
+			Assert.Equal(1, GameManager.instance.level);
 		}
 		GameManager.instance.PlayExplosion(PlayerObject);
 		Frames(2);
@@ -229,15 +232,17 @@ public class JobTests
 	}
 
 	[Fact]
-	public void ResetButton_CostsALife_AndSetsTheLevelUpAgain()
+	public void ResetButton_WhilePaused_CostsALife_AndLoadsTheLevelAgainUnpaused()
 	{
 		Bare(2f);
 		GameObject player = PlayerObject;
+		Hold("PauseButton");
 		Hold("ResetButton");
 		Assert.True(player == null);
 		Assert.Equal("Lives 2", Gui.LivesText.text);
 		Frames(25);
 		Assert.Single(GameObject.FindGameObjectsWithTag("Player"));
+		Assert.False(Gui.PausePanel.activeSelf);
 	}
 
 	[Fact]
