@@ -174,9 +174,9 @@ public class Player : MovingObject
 		if ((CrossPlatformInputManager.GetButton ("LadderButton")) && ladderRight == false && isFalling == false && teleportUp == false && ((ladders) >= 1))
 		{
 			float x = transform.position.x;
-			// Ladders are placed only on whole-unit columns; snapping also allows half units, so a
-			// positive x like 3.5 is skipped.
-			if(x % 1 < 0.001)
+			// Ladders are placed only on whole-unit columns; snapping also allows half units, so an
+			// x like 3.5 or -0.5 is skipped.
+			if(Mathf.Abs(x % 1) < 0.001)
 			{
 				SoundManager.instance.RandomizeSfx(ladderSound, ladderSound);
 				newPos = pos + new Vector2 (0f, 0f);

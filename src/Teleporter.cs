@@ -119,12 +119,14 @@ public class Teleporter : MonoBehaviour {
 		}
 
 		// In a corridor, pressing left or right while on the pad teleports the player even when
-		// playerCanTeleport is false.
-		if(hitRigthSide && hitLeftSide && hit){		
+		// playerCanTeleport is false, but not straight back from the pad it was just sent to.
+		if(hitRigthSide && hitLeftSide && hit && !justTeleportedTo){		
 			if( UnitySampleAssets.CrossPlatformInput.CrossPlatformInputManager.GetButtonDown("ArrowRight") || UnitySampleAssets.CrossPlatformInput.CrossPlatformInputManager.GetButtonDown("ArrowLeft")){
 			teleportPlayer(); 
+			StartCoroutine (closeTeleporter ());
 			}
 		}
+		justTeleportedTo = false;
 
 		if (hit2) {		
 			if (hit2.transform.tag == "Bird" || hit2.transform.tag == "Enemy" || hit2.transform.tag == "Crab"|| hit2.transform.tag == "Log"){
@@ -136,7 +138,8 @@ public class Teleporter : MonoBehaviour {
 				Bird bird = birdCollider.GetComponent<Bird> ();
 				Enemy enemy = enemyCollider.GetComponent<Enemy> ();
 				Crab crab = crabCollider.GetComponent<Crab> ();
-
+				// Only a Bird or Crab is measured; an Enemy or Log does not keep an earlier distance.
+				objDist = 0;
 
 				if (hit2.transform.tag == "Bird") {
 					// Only horizontal distance counts. For a Bird or Crab, 0.03 to 0.4 is halved
@@ -159,7 +162,7 @@ public class Teleporter : MonoBehaviour {
 					objDist = objDist / 2;
 				} 	
 
-				for (int i = 0; i < teleporters.Length;i++){
+				for (int i = 0; i < totalNumTeleporters;i++){
 					// The pad's index is found by exact position equality with this transform.
 					if(teleporters[i].transform.position == transform.position){
 						telNum = i;	
@@ -232,7 +235,7 @@ public class Teleporter : MonoBehaviour {
 				// In a corridor, creatures whose canTeleport is already false are still moved.
 				if(hitRigthSide3 && hitLeftSide3){
 					
-					for (int i = 0; i < teleporters.Length;i++){
+					for (int i = 0; i < totalNumTeleporters;i++){
 						if(teleporters[i].transform.position == transform.position){
 							telNum = i;							
 							if(objDist < minimumDist){
@@ -287,7 +290,7 @@ public class Teleporter : MonoBehaviour {
 
 	void teleportPlayer(){
 		if (teleporters.Length > 0) {
-			for (int i = 0; i < teleporters.Length; i++) {
+			for (int i = 0; i < totalNumTeleporters; i++) {
 				// The player must be exactly on the pad's position, not just near it.
 				if(playerPos == teleporters[i].transform.position){
 					telNum = i;
@@ -307,7 +310,8 @@ public class Teleporter : MonoBehaviour {
 
 	/// <summary>
 	/// Moves the player to the partner pad, opens both pads and plays the sound. It records the pad
-	/// pair so Update keeps the player from teleporting until the player leaves both.
+	/// pair so Update keeps the player from teleporting until the player leaves both, and marks the
+	/// partner so that a corridor press in the same frame does not send the player back.
 	/// </summary>
 	void TeleportObject(GameObject teleporter1, GameObject teleporter2, Collider2D obj){
 		teleporter1.GetComponent<SpriteRenderer> ().sprite = teleporterSprites [1];
@@ -322,6 +326,7 @@ public class Teleporter : MonoBehaviour {
 			playerCanTeleport = false;
 			originTeleport = teleporter1.gameObject.transform.position;
 			destinationTeleport = teleporter2.gameObject.transform.position;
+			teleporter2.GetComponent<Teleporter> ().justTeleportedTo = true;
 		}
 
 		SoundManager.instance.RandomizeSfx(teleportSound,teleportSound);
@@ -351,7 +356,9 @@ public class Teleporter : MonoBehaviour {
 
 	IEnumerator renableTeleport(Collider2D obj){
 		yield return new WaitForSeconds(0.5f);
-		// The tag lookup only checks that some Enemy or Log still exists, not this one.
+		// A creature destroyed meanwhile is left alone; the tag lookup only checks that some Enemy
+		// or Log still exists.
+		if (obj == null) yield break;
 		if(GameObject.FindGameObjectWithTag("Enemy") != null && obj.tag == "Enemy"){
 			obj.GetComponent<Enemy>().canTeleport = true;
 		}

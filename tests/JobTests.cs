@@ -261,7 +261,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Teleporters_MoveThePlayerAndACreatureToThePartnerPad_AndCloseAfterHalfASecond()
+	public void Teleporters_MoveThePlayerAndACreatureToThePartnerPad_BothWaysInACorridor_AndCloseAfterHalfASecond()
 	{
 		Bare(2f);
 		GameObject padA = Spawn(Board.teleporter, 4f, 0f);
@@ -275,6 +275,12 @@ public class JobTests
 		PlayerObject.transform.position = new Vector3(7f, 0f, 0f);
 		GameObject pad = Spawn(Board.teleporter, 2f, 6f);
 		Spawn(Board.teleporter, 10f, 8f);
+		// A bird off the pad's centre stays; the worm after it is not measured by the bird's distance.
+		GameObject bird = Spawn(Board.bird, 2.2f, 6f);
+		Frames(2);
+		Assert.Equal(new Vector3(2.2f, 6f, 0f), bird.transform.position);
+		Object.Destroy(bird);
+		Frames(1);
 		GameObject worm = Spawn(Board.worm, 2f, 6f);
 		Frames(3);
 		Assert.Equal(new Vector3(10f, 8f, 0f), worm.transform.position);
@@ -282,6 +288,34 @@ public class JobTests
 		Frames(8);
 		Assert.True(worm.GetComponent<Enemy>().canTeleport);
 		Assert.Equal("teleporter_0", pad.GetComponent<SpriteRenderer>().sprite.name);
+		// Two pads walled in on both sides: an arrow press sends the player across from either one.
+		Spawn(Board.teleporter, 3f, 3f);
+		Spawn(Board.teleporter, 7f, 3f);
+		foreach (float x in new[] { 2f, 3f, 4f, 6f, 7f, 8f })
+			Spawn(Board.innerBlock, x, x == 3f || x == 7f ? 2f : 3f);
+		PlayerObject.transform.position = new Vector3(3f, 3f, 0f);
+		Frames(3);
+		Assert.Equal(new Vector3(7f, 3f, 0f), PlayerAt);
+		Hold("ArrowLeft");
+		Assert.Equal(new Vector3(3f, 3f, 0f), PlayerAt);
+		Hold("ArrowRight");
+		Assert.Equal(new Vector3(7f, 3f, 0f), PlayerAt);
+		// An unpaired last pad sends nothing anywhere and raises no error.
+		Spawn(Board.teleporter, 5f, 0f);
+		StringWriter errors = new StringWriter();
+		TextWriter log = Console.Error;
+		Console.SetError(errors);
+		try
+		{
+			PlayerObject.transform.position = new Vector3(5f, 0f, 0f);
+			Frames(3);
+		}
+		finally
+		{
+			Console.SetError(log);
+		}
+		Assert.Equal(new Vector3(5f, 0f, 0f), PlayerAt);
+		Assert.Equal("", errors.ToString());
 	}
 
 	[Fact]
