@@ -5,7 +5,7 @@ using Xunit;
 using Object = UnityEngine.Object;
 using static Play;
 
-/// <summary>The rules that the jobs rest on.</summary>
+/// <summary>The rules that play rests on.</summary>
 public class RuleTests
 {
 	[Fact]

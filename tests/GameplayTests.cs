@@ -7,8 +7,8 @@ using Xunit;
 using Object = UnityEngine.Object;
 using static Play;
 
-/// <summary>One test a job, through the game as the example joins it.</summary>
-public class JobTests
+/// <summary>Each part of play, through the game as the example joins it.</summary>
+public class GameplayTests
 {
 	[Fact]
 	public void Start_BuildsOneOfEachManager_AndTheLevelOneBoard()
