@@ -104,23 +104,23 @@ public class Teleporter : MonoBehaviour {
 		// This pad's collider is off during the raycasts so the rays do not report the pad itself.
 		classCollider.enabled = false;
 		// A zero-length ray only finds colliders overlapping the pad's position.
-		RaycastHit2D hit = Physics2D.Raycast (transform.position, transform.up, 0.0f, 1 << LayerMask.NameToLayer ("Player"));
-		RaycastHit2D hit2 = Physics2D.Raycast (transform.position, transform.up, 0.0f, 1 << LayerMask.NameToLayer ("EnemyLayer"));
+		RaycastHit2D hitPlayer = Physics2D.Raycast (transform.position, transform.up, 0.0f, 1 << LayerMask.NameToLayer ("Player"));
+		RaycastHit2D hitEnemy = Physics2D.Raycast (transform.position, transform.up, 0.0f, 1 << LayerMask.NameToLayer ("EnemyLayer"));
 
 		// Side rays of 0.5 units to BlockingLayer. When both sides are blocked, the pad sits in a
 		// corridor.
-		RaycastHit2D hitRigthSide = Physics2D.Raycast (transform.position, transform.right, 0.5f, 1 << LayerMask.NameToLayer ("BlockingLayer"));
+		RaycastHit2D hitRightSide = Physics2D.Raycast (transform.position, transform.right, 0.5f, 1 << LayerMask.NameToLayer ("BlockingLayer"));
 		RaycastHit2D hitLeftSide = Physics2D.Raycast (transform.position, transform.right*-1, 0.5f, 1 << LayerMask.NameToLayer ("BlockingLayer"));
 		classCollider.enabled = true;
 
-		if (hit && playerCanTeleport) {
+		if (hitPlayer && playerCanTeleport) {
 			teleportPlayer ();
 			StartCoroutine (closeTeleporter ());
 		}
 
 		// In a corridor, pressing left or right while on the pad teleports the player even when
 		// playerCanTeleport is false, but not straight back from the pad it was just sent to.
-		if(hitRigthSide && hitLeftSide && hit && !justTeleportedTo){		
+		if(hitRightSide && hitLeftSide && hitPlayer && !justTeleportedTo){		
 			if( UnitySampleAssets.CrossPlatformInput.CrossPlatformInputManager.GetButtonDown("ArrowRight") || UnitySampleAssets.CrossPlatformInput.CrossPlatformInputManager.GetButtonDown("ArrowLeft")){
 			teleportPlayer(); 
 			StartCoroutine (closeTeleporter ());
@@ -128,20 +128,20 @@ public class Teleporter : MonoBehaviour {
 		}
 		justTeleportedTo = false;
 
-		if (hit2) {		
-			if (hit2.transform.tag == "Bird" || hit2.transform.tag == "Enemy" || hit2.transform.tag == "Crab"|| hit2.transform.tag == "Log"){
+		if (hitEnemy) {		
+			if (hitEnemy.transform.tag == "Bird" || hitEnemy.transform.tag == "Enemy" || hitEnemy.transform.tag == "Crab"|| hitEnemy.transform.tag == "Log"){
 
-				birdCollider = hit2.transform.GetComponent<BoxCollider2D> ();
-				enemyCollider = hit2.transform.GetComponent<BoxCollider2D> ();
-				crabCollider = hit2.transform.GetComponent<BoxCollider2D> ();
-				logCollider = hit2.transform.GetComponent<BoxCollider2D> ();
+				birdCollider = hitEnemy.transform.GetComponent<BoxCollider2D> ();
+				enemyCollider = hitEnemy.transform.GetComponent<BoxCollider2D> ();
+				crabCollider = hitEnemy.transform.GetComponent<BoxCollider2D> ();
+				logCollider = hitEnemy.transform.GetComponent<BoxCollider2D> ();
 				Bird bird = birdCollider.GetComponent<Bird> ();
 				Enemy enemy = enemyCollider.GetComponent<Enemy> ();
 				Crab crab = crabCollider.GetComponent<Crab> ();
 				// Only a Bird or Crab is measured; an Enemy or Log does not keep an earlier distance.
 				objDist = 0;
 
-				if (hit2.transform.tag == "Bird") {
+				if (hitEnemy.transform.tag == "Bird") {
 					// Only horizontal distance counts. For a Bird or Crab, 0.03 to 0.4 is halved
 					// (0.3 becomes 0.15), and anything above 1 is halved again (1.6 becomes 0.8).
 					// A creature teleports only when the result is below minimumDist (0.04).
@@ -151,7 +151,7 @@ public class Teleporter : MonoBehaviour {
 					}
 
 				}
-				if (hit2.transform.tag == "Crab") {
+				if (hitEnemy.transform.tag == "Crab") {
 					objDist = Mathf.Abs (Vector3.Distance (new Vector2 (transform.position.x, 0), new Vector2 (crabCollider.transform.position.x, 0)));
 					if(objDist < 0.4f && objDist > 0.03f) {
 						objDist = objDist / 2;
@@ -174,24 +174,24 @@ public class Teleporter : MonoBehaviour {
 								// canTeleport is cleared before the move so the creature is not
 								// sent back from the partner pad. Only Enemy and Log get it back,
 								// through renableTeleport.
-								if (hit2.transform.tag == "Bird" && bird.canTeleport) {	
+								if (hitEnemy.transform.tag == "Bird" && bird.canTeleport) {	
 									bird.canTeleport = false;
-									TeleportObject2(teleporters[telNum],teleporters[telNum+1],birdCollider);	
+									TeleportCreature(teleporters[telNum],teleporters[telNum+1],birdCollider);	
 
 								}		
-								if (hit2.transform.tag == "Enemy"  && enemy.canTeleport) {	
+								if (hitEnemy.transform.tag == "Enemy"  && enemy.canTeleport) {	
 									enemy.canTeleport = false;
-									TeleportObject2(teleporters[telNum],teleporters[telNum+1],enemyCollider);	
+									TeleportCreature(teleporters[telNum],teleporters[telNum+1],enemyCollider);	
 								}	
-								if (GameObject.FindGameObjectWithTag ("Crab") != null && hit2.transform.tag == "Crab"  && crab.canTeleport) {	
+								if (GameObject.FindGameObjectWithTag ("Crab") != null && hitEnemy.transform.tag == "Crab"  && crab.canTeleport) {	
 								crab.canTeleport = false;
-									TeleportObject2(teleporters[telNum],teleporters[telNum+1],crabCollider);	
+									TeleportCreature(teleporters[telNum],teleporters[telNum+1],crabCollider);	
 								}
 								if (GameObject.FindGameObjectWithTag ("Log") != null) {
 									Logs log= logCollider.GetComponent<Logs> ();
-									if (hit2.transform.tag == "Log" && log.canTeleport) {
+									if (hitEnemy.transform.tag == "Log" && log.canTeleport) {
 										log.canTeleport = false;
-										TeleportObject2 (teleporters [telNum], teleporters [telNum + 1], logCollider);	
+										TeleportCreature (teleporters [telNum], teleporters [telNum + 1], logCollider);	
 									}
 								}
 
@@ -199,23 +199,23 @@ public class Teleporter : MonoBehaviour {
 
 							}
 							else{
-								if (hit2.transform.tag == "Bird"  && bird.canTeleport) {	
+								if (hitEnemy.transform.tag == "Bird"  && bird.canTeleport) {	
 								bird.canTeleport = false;									
-								TeleportObject2(teleporters[telNum],teleporters[telNum-1],birdCollider);																
+								TeleportCreature(teleporters[telNum],teleporters[telNum-1],birdCollider);																
 							}								
-								if (hit2.transform.tag == "Enemy"  && enemy.canTeleport) {		
+								if (hitEnemy.transform.tag == "Enemy"  && enemy.canTeleport) {		
 								enemy.canTeleport = false;
-									TeleportObject2(teleporters[telNum],teleporters[telNum-1],enemyCollider);	
+									TeleportCreature(teleporters[telNum],teleporters[telNum-1],enemyCollider);	
 								}
-								if (GameObject.FindGameObjectWithTag ("Crab") != null && hit2.transform.tag == "Crab"  && crab.canTeleport) {	
+								if (GameObject.FindGameObjectWithTag ("Crab") != null && hitEnemy.transform.tag == "Crab"  && crab.canTeleport) {	
 								crab.canTeleport = false;
-									TeleportObject2(teleporters[telNum],teleporters[telNum-1],crabCollider);	
+									TeleportCreature(teleporters[telNum],teleporters[telNum-1],crabCollider);	
 								}
 								if (GameObject.FindGameObjectWithTag ("Log") != null) {
 									Logs log= logCollider.GetComponent<Logs> ();
-									if (hit2.transform.tag == "Log" && log.canTeleport) {
+									if (hitEnemy.transform.tag == "Log" && log.canTeleport) {
 										log.canTeleport = false;
-										TeleportObject2 (teleporters [telNum], teleporters [telNum - 1], logCollider);	
+										TeleportCreature (teleporters [telNum], teleporters [telNum - 1], logCollider);	
 									}
 								
 								}
@@ -228,12 +228,12 @@ public class Teleporter : MonoBehaviour {
 					}
 				}
 			
-			RaycastHit2D hitRigthSide3 = Physics2D.Raycast (transform.position, transform.right, 0.5f, 1 << LayerMask.NameToLayer ("BlockingLayer"));
-			RaycastHit2D hitLeftSide3 = Physics2D.Raycast (transform.position, transform.right*-1, 0.5f, 1 << LayerMask.NameToLayer ("BlockingLayer"));
+			RaycastHit2D hitRightWall = Physics2D.Raycast (transform.position, transform.right, 0.5f, 1 << LayerMask.NameToLayer ("BlockingLayer"));
+			RaycastHit2D hitLeftWall = Physics2D.Raycast (transform.position, transform.right*-1, 0.5f, 1 << LayerMask.NameToLayer ("BlockingLayer"));
 
 
 				// In a corridor, creatures whose canTeleport is already false are still moved.
-				if(hitRigthSide3 && hitLeftSide3){
+				if(hitRightWall && hitLeftWall){
 					
 					for (int i = 0; i < totalNumTeleporters;i++){
 						if(teleporters[i].transform.position == transform.position){
@@ -243,31 +243,31 @@ public class Teleporter : MonoBehaviour {
 								bird = birdCollider.GetComponent<Bird> ();								
 								enemy = enemyCollider.GetComponent<Enemy> ();
 								if(telNum % 2 == 0){
-									if (hit2.transform.tag == "Bird" && !bird.canTeleport) {	
+									if (hitEnemy.transform.tag == "Bird" && !bird.canTeleport) {	
 										bird.canTeleport = false;
-										TeleportObject2(teleporters[telNum],teleporters[telNum+1],birdCollider);	
+										TeleportCreature(teleporters[telNum],teleporters[telNum+1],birdCollider);	
 									}
-									if (hit2.transform.tag == "Enemy"  && !enemy.canTeleport) {	
+									if (hitEnemy.transform.tag == "Enemy"  && !enemy.canTeleport) {	
 										enemy.canTeleport = false;
-										TeleportObject2(teleporters[telNum],teleporters[telNum+1],enemyCollider);	
+										TeleportCreature(teleporters[telNum],teleporters[telNum+1],enemyCollider);	
 									}
-									if (GameObject.FindGameObjectWithTag ("Crab") != null && hit2.transform.tag == "Crab"  && !crab.canTeleport) {	
+									if (GameObject.FindGameObjectWithTag ("Crab") != null && hitEnemy.transform.tag == "Crab"  && !crab.canTeleport) {	
 										crab.canTeleport = false;
-										TeleportObject2(teleporters[telNum],teleporters[telNum+1],crabCollider);	
+										TeleportCreature(teleporters[telNum],teleporters[telNum+1],crabCollider);	
 									}
 								}
 								else{
-									if (hit2.transform.tag == "Bird"  && !bird.canTeleport) {	
+									if (hitEnemy.transform.tag == "Bird"  && !bird.canTeleport) {	
 										bird.canTeleport = false;									
-										TeleportObject2(teleporters[telNum],teleporters[telNum-1],birdCollider);																
+										TeleportCreature(teleporters[telNum],teleporters[telNum-1],birdCollider);																
 									}								
-									if (hit2.transform.tag == "Enemy"  && !enemy.canTeleport) {		
+									if (hitEnemy.transform.tag == "Enemy"  && !enemy.canTeleport) {		
 										enemy.canTeleport = false;
-										TeleportObject2(teleporters[telNum],teleporters[telNum-1],enemyCollider);	
+										TeleportCreature(teleporters[telNum],teleporters[telNum-1],enemyCollider);	
 									}
-									if (GameObject.FindGameObjectWithTag ("Crab") != null && hit2.transform.tag == "Crab"  && !crab.canTeleport) {	
+									if (GameObject.FindGameObjectWithTag ("Crab") != null && hitEnemy.transform.tag == "Crab"  && !crab.canTeleport) {	
 										crab.canTeleport = false;
-										TeleportObject2(teleporters[telNum],teleporters[telNum-1],crabCollider);	
+										TeleportCreature(teleporters[telNum],teleporters[telNum-1],crabCollider);	
 									}
 
 								}
@@ -339,7 +339,7 @@ public class Teleporter : MonoBehaviour {
 	/// <summary>
 	/// Creature version: no turn change and no sound.
 	/// </summary>
-	void TeleportObject2(GameObject teleporter1, GameObject teleporter2, Collider2D obj){
+	void TeleportCreature(GameObject teleporter1, GameObject teleporter2, Collider2D obj){
 		teleporter1.GetComponent<SpriteRenderer> ().sprite = teleporterSprites [1];
 		teleporter2.GetComponent<SpriteRenderer> ().sprite = teleporterSprites [1];
 		obj.transform.gameObject.SetActive (false);
