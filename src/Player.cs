@@ -167,11 +167,11 @@ public class Player : MovingObject
 		}
 
 		// Zero-length casts only test for overlap at the player's own position.
-		RaycastHit2D ladderRight = Physics2D.Raycast (transform.position, transform.up * -1, 0f, 1 << LayerMask.NameToLayer ("ClimbingLayer"));
+		RaycastHit2D ladderHere = Physics2D.Raycast (transform.position, transform.up * -1, 0f, 1 << LayerMask.NameToLayer ("ClimbingLayer"));
 		RaycastHit2D teleportUp = Physics2D.Raycast (transform.position, transform.up, 1f, 1 << LayerMask.NameToLayer ("TeleportLayer"));
 		
 		//Ladder
-		if ((CrossPlatformInputManager.GetButton ("LadderButton")) && ladderRight == false && isFalling == false && teleportUp == false && ((ladders) >= 1))
+		if ((CrossPlatformInputManager.GetButton ("LadderButton")) && ladderHere == false && isFalling == false && teleportUp == false && ((ladders) >= 1))
 		{
 			float x = transform.position.x;
 			// Ladders are placed only on whole-unit columns; snapping also allows half units, so an
@@ -179,8 +179,7 @@ public class Player : MovingObject
 			if(Mathf.Abs(x % 1) < 0.001)
 			{
 				SoundManager.instance.RandomizeSfx(ladderSound, ladderSound);
-				newPos = pos + new Vector2 (0f, 0f);
-				Instantiate(LadderPrefab.gameObject, newPos, Quaternion.identity);
+				Instantiate(LadderPrefab.gameObject, pos, Quaternion.identity);
 				ladders -= 1;
 				GUIManager.Instance.SetLadderCount("Ladders " + ladders);
 			}
@@ -531,9 +530,9 @@ public class Player : MovingObject
 				score += pointsPerGem;
 				// The total is read back from the on-screen points text, so that text must hold a
 				// plain integer or int.Parse throws.
-				int x = int.Parse(GUIManager.Instance.PointsText.text) + pointsPerGem;
-				GameManager.instance.playerPoints = x;
-				GUIManager.Instance.SetPointsCount(x.ToString());
+				int pointsCount = int.Parse(GUIManager.Instance.PointsText.text) + pointsPerGem;
+				GameManager.instance.playerPoints = pointsCount;
+				GUIManager.Instance.SetPointsCount(pointsCount.ToString());
 				Destroy(obj.gameObject);
 				
 				Vector2 pos = transform.position;
