@@ -24,7 +24,7 @@ public class Ladders : MonoBehaviour {
 	}
 
     public void CreateLadders() {
-        Vector2 ladderPosition = (Vector2)_newLadder.position;
+        Vector2 ladderPosition = _newLadder.position;
         Vector3 raycastPosition = (ladderPosition + new Vector2(0f, 1f));
 
         // Zero-length casts act as point checks at the cell one unit up.

@@ -13,7 +13,7 @@ public class PositionCamera : MonoBehaviour
 		if(Screen.height > Screen.width)
 		{
 			// In portrait the view height scales with aspect, e.g. 1920/1080 × 8 ≈ 14.2.
-			_newOrthoSize = (((float)Screen.height/(float)Screen.width) * 8);
+			_newOrthoSize = (((float)Screen.height/Screen.width) * 8);
 			_newMainPosition = new Vector3(6.5f, 5f, -10f);
 			_newUICameraPosition = new Vector3(6.5f, 5f, 0f);
 			Camera.main.orthographicSize = _newOrthoSize;

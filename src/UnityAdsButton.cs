@@ -52,7 +52,6 @@ public class UnityAdsButton : MonoBehaviour
 
         if(!internetAvailable){
             StartCoroutine(CheckConnectionToMasterServer());
-        }else{
         }
     }
 
@@ -92,8 +91,7 @@ public class UnityAdsButton : MonoBehaviour
             GameManager.instance.savedLives = 5;
 
 
-            int lives = 5;
-            GUIManager.Instance.SetLivesCount(lives);
+            GUIManager.Instance.SetLivesCount(5);
             GUIManager.Instance.ShowAdScreen(false);
         }
     }
