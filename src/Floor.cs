@@ -18,11 +18,11 @@ public class Floor : MonoBehaviour {
 
     void Update() {
         Vector2 block = new Vector2(transform.position.x, transform.position.y - (transform.localScale.y / 3.5f));  
-        Vector2 player = new Vector2(transform.position.x, transform.position.y);
+        Vector2 centre = new Vector2(transform.position.x, transform.position.y);
         // Distance 0 tests only the start point, so the player's collider must cover that point.
         RaycastHit2D hit = Physics2D.Raycast(block, transform.up * -1, 0f, 1 << (LayerMask.NameToLayer("Player")));
      
-        Debug.DrawLine(block, player, Color.cyan);
+        Debug.DrawLine(block, centre, Color.cyan);
         if (hit) {
              fellIn = true;
          }
